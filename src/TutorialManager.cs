@@ -16,6 +16,7 @@ public class TutorialManager : MonoBehaviour
         if (InsCommon.Ins.aTutorialCount < 2 && !InsNonGameData.Ins.aIsChallengeMode)
         {
             TutoUI.SetActive(true);
+            InsCommon.Ins.aTutorialCount++;
 
             // The "Controller" pref indexes TutoUIController, Left, Right and Jump in parallel, so
             // all four lists need the same order and length.

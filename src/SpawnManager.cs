@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SpawnManager : MonoBehaviour
+{
+    public static SpawnManager Ins;
+
+    public int CoinNumber;
+    public int StageIndex;
+
+    void Awake()
+    {
+        Ins = this;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UISetControl : MonoBehaviour
+{
+    public void afterShowAdsForNextStage()
+    {
+        InsCommon.Ins.changeIsStageInfiniteUnLock(SpawnManager.Ins.StageIndex + 1, true);
+    }
+}
