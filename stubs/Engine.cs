@@ -56,6 +56,7 @@ namespace UnityEngine
         // Every object gone, time scale 1, prefs cleared, scene 0, and the SDK stand-ins as new.
         public static void Reset()
         {
+            GameObject.all.ForEach(go => go.gone = true);
             GameObject.all.Clear();
             SceneManager.loading.Clear();
             SceneManager.activeScene = 0;
@@ -66,6 +67,7 @@ namespace UnityEngine
             frameCount = 0;
             Social.Active = null;
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
+            GoogleMobileAds.Api.InterstitialAd.Reset();
             Advertisements.Advertisement.Reset();
             GooglePlayGames.PlayGamesPlatform.Reset();
             AppsFlyer.Reset();

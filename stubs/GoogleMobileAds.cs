@@ -85,10 +85,20 @@ namespace GoogleMobileAds.Api
 
         public event EventHandler<EventArgs> OnAdClosed;
 
+        public static int loads { get; private set; }
+        public static int shows { get; private set; }
+
         public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
+
+        internal static void Reset()
+        {
+            loads = 0;
+            shows = 0;
+        }
 
         public void LoadAd(AdRequest request)
         {
+            loads++;
             loaded = !string.IsNullOrEmpty(adUnitId);
             Debug.Log(loaded ? "Interstitial ad loaded: " + adUnitId : "Interstitial ad failed to load: no ad unit id");
         }
@@ -100,6 +110,7 @@ namespace GoogleMobileAds.Api
             if (loaded)
             {
                 loaded = false;
+                shows++;
                 OnAdClosed?.Invoke(this, EventArgs.Empty);
             }
         }
