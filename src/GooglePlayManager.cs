@@ -9,6 +9,7 @@ using GooglePlayGames.BasicApi.SavedGame;
 public class GooglePlayManager : MonoBehaviour
 {
     public int logcount;
+    public const string SaveFileName = "MadRunnerSave";
     public GooglePlayManager()
     {
     }

@@ -60,7 +60,7 @@ public class InsDonDestroy : MonoBehaviour
     public void getFileSizeFromServer()
     {
         PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(
-            "MadRunnerSave",
+            GooglePlayManager.SaveFileName,
             DataSource.ReadCacheOrNetwork,
             ConflictResolutionStrategy.UseLongestPlaytime,
             onFileSizeOpened);

@@ -7,7 +7,7 @@ public static class AudioController
 {
     static readonly Dictionary<string, float> volumes = new Dictionary<string, float>();
 
-    public static IReadOnlyDictionary<string, float> categoryVolumes => volumes;
+    public static IReadOnlyDictionary<string, float> categoryVolumes { get { return volumes; } }
 
     public static bool isMusicPaused { get; private set; }
     public static string lastPlayed { get; private set; }
@@ -25,9 +25,18 @@ public static class AudioController
         Debug.Log("AudioController plays " + audioID);
     }
 
-    public static void SetCategoryVolume(string name, float volume) => volumes[name] = volume;
+    public static void SetCategoryVolume(string name, float volume)
+    {
+        volumes[name] = volume;
+    }
 
-    public static void PauseMusic() => isMusicPaused = true;
+    public static void PauseMusic()
+    {
+        isMusicPaused = true;
+    }
 
-    public static void UnpauseMusic() => isMusicPaused = false;
+    public static void UnpauseMusic()
+    {
+        isMusicPaused = false;
+    }
 }

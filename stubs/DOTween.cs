@@ -13,15 +13,30 @@ namespace DG.Tweening
 
         public bool isPlaying { get; private set; }
 
-        public DOTweenAnimation() => all.Add(this);
+        public DOTweenAnimation()
+        {
+            all.Add(this);
+        }
 
-        internal static void Reset() => all.Clear();
+        internal static void Reset()
+        {
+            all.Clear();
+        }
 
-        public void DOPlay() => isPlaying = true;
+        public void DOPlay()
+        {
+            isPlaying = true;
+        }
 
-        public void DOPause() => isPlaying = false;
+        public void DOPause()
+        {
+            isPlaying = false;
+        }
 
-        public void DORewind() => isPlaying = false;
+        public void DORewind()
+        {
+            isPlaying = false;
+        }
 
         public void DOPlayById(string id)
         {

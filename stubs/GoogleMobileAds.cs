@@ -9,9 +9,15 @@ namespace GoogleMobileAds.Api
     {
         public class Builder
         {
-            public Builder AddTestDevice(string deviceId) => this;
+            public Builder AddTestDevice(string deviceId)
+            {
+                return this;
+            }
 
-            public AdRequest Build() => new AdRequest();
+            public AdRequest Build()
+            {
+                return new AdRequest();
+            }
         }
     }
 
@@ -45,9 +51,12 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 #pragma warning restore 67
 
-        public static RewardBasedVideoAd Instance => instance ?? (instance = new RewardBasedVideoAd());
+        public static RewardBasedVideoAd Instance { get { return instance ?? (instance = new RewardBasedVideoAd()); } }
 
-        internal static void Reset() => instance = null;
+        internal static void Reset()
+        {
+            instance = null;
+        }
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
@@ -62,7 +71,10 @@ namespace GoogleMobileAds.Api
             }
         }
 
-        public bool IsLoaded() => loaded;
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
 
         public void Show()
         {
@@ -88,7 +100,10 @@ namespace GoogleMobileAds.Api
         public static int loads { get; private set; }
         public static int shows { get; private set; }
 
-        public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
+        public InterstitialAd(string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+        }
 
         internal static void Reset()
         {
@@ -103,7 +118,10 @@ namespace GoogleMobileAds.Api
             Debug.Log(loaded ? "Interstitial ad loaded: " + adUnitId : "Interstitial ad failed to load: no ad unit id");
         }
 
-        public bool IsLoaded() => loaded;
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
 
         public void Show()
         {
@@ -115,6 +133,9 @@ namespace GoogleMobileAds.Api
             }
         }
 
-        public void Destroy() => loaded = false;
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 }

@@ -17,11 +17,11 @@ namespace GooglePlayGames
 
         public static bool DebugLogEnabled { get; set; }
 
-        public static PlayGamesPlatform Instance => instance ?? (instance = new PlayGamesPlatform());
+        public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
 
-        public ILocalUser localUser => this;
+        public ILocalUser localUser { get { return this; } }
 
-        public ISavedGameClient SavedGame => this;
+        public ISavedGameClient SavedGame { get { return this; } }
 
         internal static void Reset()
         {
@@ -29,15 +29,27 @@ namespace GooglePlayGames
             DebugLogEnabled = false;
         }
 
-        public static void InitializeInstance(PlayGamesClientConfiguration configuration) => instance = Instance;
+        public static void InitializeInstance(PlayGamesClientConfiguration configuration)
+        {
+            instance = Instance;
+        }
 
-        public static void Activate() => Social.Active = Instance;
+        public static void Activate()
+        {
+            Social.Active = Instance;
+        }
 
-        public bool IsAuthenticated() => signedIn;
+        public bool IsAuthenticated()
+        {
+            return signedIn;
+        }
 
-        public void SignOut() => signedIn = false;
+        public void SignOut()
+        {
+            signedIn = false;
+        }
 
-        bool ILocalUser.authenticated => signedIn;
+        bool ILocalUser.authenticated { get { return signedIn; } }
 
         void ILocalUser.Authenticate(Action<bool> callback)
         {
@@ -71,7 +83,9 @@ namespace GooglePlayGames
         }
 
         void ISavedGameClient.ReadBinaryData(ISavedGameMetadata game, Action<SavedGameRequestStatus, byte[]> callback)
-            => callback(SavedGameRequestStatus.Success, ((SavedFile)game).data);
+        {
+            callback(SavedGameRequestStatus.Success, ((SavedFile)game).data);
+        }
 
         class SavedFile : ISavedGameMetadata
         {
@@ -92,9 +106,15 @@ namespace GooglePlayGames.BasicApi
     {
         public class Builder
         {
-            public Builder EnableSavedGames() => this;
+            public Builder EnableSavedGames()
+            {
+                return this;
+            }
 
-            public PlayGamesClientConfiguration Build() => new PlayGamesClientConfiguration();
+            public PlayGamesClientConfiguration Build()
+            {
+                return new PlayGamesClientConfiguration();
+            }
         }
     }
 }
@@ -132,11 +152,20 @@ namespace GooglePlayGames.BasicApi.SavedGame
     {
         public class Builder
         {
-            public Builder WithUpdatedPlayedTime(TimeSpan playedTime) => this;
+            public Builder WithUpdatedPlayedTime(TimeSpan playedTime)
+            {
+                return this;
+            }
 
-            public Builder WithUpdatedDescription(string description) => this;
+            public Builder WithUpdatedDescription(string description)
+            {
+                return this;
+            }
 
-            public SavedGameMetadataUpdate Build() => new SavedGameMetadataUpdate();
+            public SavedGameMetadataUpdate Build()
+            {
+                return new SavedGameMetadataUpdate();
+            }
         }
     }
 }

@@ -20,9 +20,12 @@ namespace UnityEngine.Advertisements
     {
         static bool initialized;
 
-        public static bool isSupported => true;
+        public static bool isSupported { get { return true; } }
 
-        internal static void Reset() => initialized = false;
+        internal static void Reset()
+        {
+            initialized = false;
+        }
 
         public static void Initialize(string gameId, bool testMode)
         {
@@ -31,6 +34,8 @@ namespace UnityEngine.Advertisements
         }
 
         public static void Show(string placementId, ShowOptions options)
-            => options.resultCallback(initialized ? ShowResult.Finished : ShowResult.Failed);
+        {
+            options.resultCallback(initialized ? ShowResult.Finished : ShowResult.Failed);
+        }
     }
 }

@@ -203,7 +203,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Quaternion localRotation;
-        public Transform parent { get; private set; }
+        internal Transform parent { get; private set; }
         public int childCount { get { return children.Count; } }
 
         public Vector3 position

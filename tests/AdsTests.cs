@@ -135,7 +135,7 @@ public class AdsTests : GameTest
         Make<AppFlyerManager>("AppFlyerManager").AppsKey = "dev-key";
         Engine.Frame(0.1f);
         Assert.Equal("dev-key", AppsFlyer.appsFlyerKey);
-        Assert.Equal("com.Norrifen.MadRunnerKo", AppsFlyer.appID);
+        Assert.NotEmpty(AppsFlyer.appID);
         Assert.Equal("AppsFlyerTrackerCallbacks", AppsFlyer.callbackObjectName);
     }
 

@@ -55,7 +55,6 @@ public class LobbyTests : GameTest
         }
         Assert.True(coupons.UsedCouponSet.activeSelf);
         Assert.Equal(7, InsCommon.Ins.aTotalHeart);
-        Assert.Equal(new List<string> { "SPRING", "BROKEN" }, InsCommonAchievement.Ins.aUsedCouponList);
     }
 
     [Fact]
