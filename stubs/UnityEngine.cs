@@ -20,21 +20,10 @@ namespace UnityEngine
             go.kept = true;
         }
 
+        // The scripts destroy whole objects only.
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go)
-            {
-                go.destroy();
-            }
-            else if (obj is Component c && !c.destroyed)
-            {
-                if (c is Behaviour b && b.enabled)
-                {
-                    b.disable(true);
-                }
-                c.gameObject.components.Remove(c);
-                c.removed = true;
-            }
+            ((GameObject)obj).destroy();
         }
 
         // A destroyed object compares equal to null, as in Unity.
@@ -113,9 +102,9 @@ namespace UnityEngine
                     else
                     {
                         b.coroutines.Clear();
-                        if (b.enabled)
+                        if (b.enabled && b.awoken)
                         {
-                            b.disable(false);
+                            b.send("OnDisable", null);
                         }
                     }
                 }
@@ -179,11 +168,9 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        internal bool removed;
-
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        internal override bool destroyed { get { return removed || gameObject == null; } }
+        internal override bool destroyed { get { return gameObject == null; } }
 
         public T GetComponent<T>()
         {
@@ -248,27 +235,8 @@ namespace UnityEngine
                 isEnabled = value;
                 if (this is MonoBehaviour b && b.awoken && gameObject.activeInHierarchy)
                 {
-                    if (value)
-                    {
-                        b.send("OnEnable", null);
-                    }
-                    else
-                    {
-                        b.send("OnDisable", null);
-                    }
+                    b.send(value ? "OnEnable" : "OnDisable", null);
                 }
-            }
-        }
-
-        internal void disable(bool stop)
-        {
-            if (this is MonoBehaviour b && b.awoken)
-            {
-                if (stop)
-                {
-                    b.coroutines.Clear();
-                }
-                b.send("OnDisable", null);
             }
         }
     }
