@@ -255,7 +255,7 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        internal bool running { get { return enabled && awoken && !destroyed && gameObject.activeInHierarchy; } }
+        internal bool running { get { return enabled && awoken && gameObject.activeInHierarchy; } }
 
         public static void print(object message)
         {
