@@ -225,6 +225,7 @@ public class AdmobManager : MonoBehaviour
         {
 
             // Nothing is shown on this call; it only starts a load for the next call.
+            this.interstitialAd.Destroy();
             RequestInterstitialAd();
         }
     }
@@ -238,6 +239,7 @@ public class AdmobManager : MonoBehaviour
         }
         else
         {
+            this.interstitialAd.Destroy();
             RequestInterstitialAd();
 
             return;

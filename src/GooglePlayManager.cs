@@ -10,6 +10,7 @@ public class GooglePlayManager : MonoBehaviour
 {
     public int logcount;
     public const string SaveFileName = "MadRunnerSave";
+    static DateTime playStartTime = DateTime.Now;
     public GooglePlayManager()
     {
     }
@@ -181,8 +182,8 @@ public class GooglePlayManager : MonoBehaviour
 
             if (GameObject.Find("GoogleLoad_Button_First") != null)
             {
-                GameObject.Find("GoogleLoad_Button_First").GetComponent<Button>().interactable = true;
-                GameObject.Find("GoogleLoad_Button_First").transform.GetChild(7).gameObject.SetActive(false);
+                GameObject.Find("GoogleLoad_Button_First").GetComponent<Button>().interactable = false;
+                GameObject.Find("GoogleLoad_Button_First").transform.GetChild(7).gameObject.SetActive(true);
             }
         }
 
@@ -248,9 +249,10 @@ public class GooglePlayManager : MonoBehaviour
 
        SavedGameMetadataUpdate.Builder();
 
-        TimeSpan diff = DateTime.Now.Subtract(current);
+        TimeSpan diff = current.Subtract(playStartTime);
+        playStartTime = current;
 
-        TimeSpan newPlayedTime = game.LastModifiedTimestamp.TimeOfDay.Add(diff);
+        TimeSpan newPlayedTime = game.TotalTimePlayed.Add(diff);
 
         builder = builder
            .WithUpdatedPlayedTime(newPlayedTime)

@@ -67,7 +67,7 @@ public class StoryManager : MonoBehaviour {
         }
         else
         {
-            // Child 0 appears only when stepping from page 1 to page 2.
+            // Child 0 shows on page 2 only.
             if(CurrentPage == 1)
             {
                 CartoonView.transform.GetChild(0).gameObject.SetActive(true);
@@ -98,6 +98,7 @@ public class StoryManager : MonoBehaviour {
             PrevBtn.SetActive(false);
         }
         CurrentPage--;
+        CartoonView.transform.GetChild(0).gameObject.SetActive(CurrentPage == 2);
         CartoonView.GetComponent<Image>().sprite = Cartoon[CurrentPage];
         CartoonView.transform.localPosition = new Vector3(0, 0, 0);
         CartoonView.transform.localScale = new Vector3(1, 1, 1);

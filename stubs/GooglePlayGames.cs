@@ -79,6 +79,7 @@ namespace GooglePlayGames
             SavedFile file = (SavedFile)game;
             file.data = data;
             file.LastModifiedTimestamp = DateTime.Now;
+            file.TotalTimePlayed = update.playedTime ?? file.TotalTimePlayed;
             callback(SavedGameRequestStatus.Success, file);
         }
 
@@ -91,6 +92,7 @@ namespace GooglePlayGames
         {
             public byte[] data = new byte[0];
             public DateTime LastModifiedTimestamp { get; set; } = DateTime.Now;
+            public TimeSpan TotalTimePlayed { get; set; }
         }
     }
 }
@@ -135,6 +137,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public interface ISavedGameMetadata
     {
         DateTime LastModifiedTimestamp { get; }
+        TimeSpan TotalTimePlayed { get; }
     }
 
     public interface ISavedGameClient
@@ -150,10 +153,15 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public class SavedGameMetadataUpdate
     {
+        internal TimeSpan? playedTime;
+
         public class Builder
         {
+            TimeSpan? playedTime;
+
             public Builder WithUpdatedPlayedTime(TimeSpan playedTime)
             {
+                this.playedTime = playedTime;
                 return this;
             }
 
@@ -164,7 +172,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
             public SavedGameMetadataUpdate Build()
             {
-                return new SavedGameMetadataUpdate();
+                return new SavedGameMetadataUpdate { playedTime = playedTime };
             }
         }
     }

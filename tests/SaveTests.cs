@@ -1,4 +1,7 @@
+using System;
 using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -64,8 +67,15 @@ public class SaveTests : GameTest
         GameObject popup = Shown("GoogleCloudSave_LoadPopup", 0);
         InsCommon.Ins.changeTotalCoin(300);
         InsNonGameData.Ins.aUseHeartNumber = 12;
+        ISavedGameClient cloud = PlayGamesPlatform.Instance.SavedGame;
+        ISavedGameMetadata file = null;
+        cloud.OpenWithAutomaticConflictResolution(GooglePlayManager.SaveFileName, DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime, (status, game) => file = game);
+        SavedGameMetadataUpdate playedOnAnotherDevice = new SavedGameMetadataUpdate.Builder().WithUpdatedPlayedTime(TimeSpan.FromHours(30)).Build();
+        cloud.CommitUpdate(file, playedOnAnotherDevice, new byte[0], (status, game) => { });
         play.SaveToCloud();
         Assert.True(popup.activeSelf);
+        Assert.True(file.TotalTimePlayed >= TimeSpan.FromHours(30));
 
         InsCommon.Ins = new InsCommon();
         play.LoadFromCloud();

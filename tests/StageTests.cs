@@ -217,12 +217,17 @@ public class StageTests : GameTest
         Assert.True(screen.activeSelf);
         Assert.Equal("Jump twice", screen.transform.GetChild(9).GetComponent<Text>().text);
         Assert.Equal("to fly", screen.transform.GetChild(10).GetComponent<Text>().text);
-        Engine.Frame(0.1f);
-        Engine.Frame(0.1f);
-        Engine.Frame(0.1f);
+        for (int frame = 0; frame < 5 && SceneManager.GetActiveScene().buildIndex == 0; frame++)
+        {
+            Engine.Frame(0.1f);
+        }
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Null(GameObject.Find("Player"));
         Assert.NotNull(GameObject.Find("InsDonDestroy"));
+        new GameObject("Lobby");
+        Engine.Frame(0.1f);
+        Engine.Frame(0.1f);
+        Assert.NotNull(GameObject.Find("Lobby"));
 
         InsCommon.Ins = new InsCommon();
         Make<SaveAndLoadData>("SaveAndLoadData");
