@@ -92,7 +92,7 @@ public class GooglePlayManager : MonoBehaviour
             {
                 return;
             }
-            OpenSavedGame("MadRunnerSave", true);
+            OpenSavedGame(SaveFileName, true);
         }
     }
 
@@ -106,7 +106,7 @@ public class GooglePlayManager : MonoBehaviour
         }
         else
         {
-            OpenSavedGame("MadRunnerSave", true);
+            OpenSavedGame(SaveFileName, true);
         }
     }
 
@@ -154,7 +154,7 @@ public class GooglePlayManager : MonoBehaviour
             ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 
             savedGameClient.OpenWithAutomaticConflictResolution(
-                            "MadRunnerSave",
+                            SaveFileName,
                             DataSource.ReadCacheOrNetwork,
                             ConflictResolutionStrategy.UseLongestPlaytime,
                         onCheckFileExstence);
@@ -196,7 +196,7 @@ public class GooglePlayManager : MonoBehaviour
         ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 
         savedGameClient.OpenWithAutomaticConflictResolution(
-                        "MadRunnerSave",
+                        SaveFileName,
                         DataSource.ReadCacheOrNetwork,
                         ConflictResolutionStrategy.UseLongestPlaytime,
                     onLobbyCheckFileExstence);
@@ -298,7 +298,7 @@ public class GooglePlayManager : MonoBehaviour
         }
         else
         {
-            OpenSavedGame("MadRunnerSave", false);
+            OpenSavedGame(SaveFileName, false);
 
         }
     }
