@@ -99,7 +99,6 @@ public class UIManager : MonoBehaviour
 
         while (!ao.isDone)
         {
-            float progress = Mathf.Clamp01(ao.progress / 0.9f);
             if (ao.progress == 0.9f)
             {
                 ao.allowSceneActivation = true;

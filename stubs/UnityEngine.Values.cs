@@ -120,14 +120,6 @@ namespace UnityEngine
         }
     }
 
-    public static class Mathf
-    {
-        public static float Clamp01(float value)
-        {
-            return Math.Clamp(value, 0f, 1f);
-        }
-    }
-
     public static class Random
     {
         static readonly System.Random random = new System.Random();
