@@ -340,7 +340,7 @@ public class GooglePlayManager : MonoBehaviour
             System.IO.MemoryStream stream = new System.IO.MemoryStream(data);
             InsTopObject.Ins = (InsTopObject)bf.Deserialize(stream);
 
-            SaveAndLoadData.InsSaveLoad.loadCloudTest2();
+            SaveAndLoadData.InsSaveLoad.loadCloudData();
 
             InsDonDestroy.Ins.getFileSizeFromServer();
         }

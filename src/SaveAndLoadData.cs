@@ -28,7 +28,7 @@ public class SaveAndLoadData : MonoBehaviour
         }
     }
 
-    public void loadCloudTest2()
+    public void loadCloudData()
     {
         applyTopObject();
         saveAll();
