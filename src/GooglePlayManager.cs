@@ -245,9 +245,7 @@ public class GooglePlayManager : MonoBehaviour
         ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 
         DateTime current = DateTime.Now;
-        SavedGameMetadataUpdate.Builder builder = new
-
-       SavedGameMetadataUpdate.Builder();
+        SavedGameMetadataUpdate.Builder builder = new SavedGameMetadataUpdate.Builder();
 
         TimeSpan diff = current.Subtract(playStartTime);
         playStartTime = current;
