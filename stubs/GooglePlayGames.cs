@@ -78,7 +78,6 @@ namespace GooglePlayGames
         {
             SavedFile file = (SavedFile)game;
             file.data = data;
-            file.LastModifiedTimestamp = DateTime.Now;
             file.TotalTimePlayed = update.playedTime ?? file.TotalTimePlayed;
             callback(SavedGameRequestStatus.Success, file);
         }
@@ -91,7 +90,6 @@ namespace GooglePlayGames
         class SavedFile : ISavedGameMetadata
         {
             public byte[] data = new byte[0];
-            public DateTime LastModifiedTimestamp { get; set; } = DateTime.Now;
             public TimeSpan TotalTimePlayed { get; set; }
         }
     }
@@ -136,7 +134,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public interface ISavedGameMetadata
     {
-        DateTime LastModifiedTimestamp { get; }
         TimeSpan TotalTimePlayed { get; }
     }
 
